@@ -17,7 +17,7 @@ using OBDAFEN.ActivationControls;
 
 namespace OBDAFEN.PubVarFuncs
 {
-    public class vmPubVarFuncs
+    public static class vmPubVarFuncs
     {
         public static Dictionary<string, string> dctUsers = new Dictionary<string, string>();
         public static string[] strUserLevels;
@@ -87,7 +87,7 @@ namespace OBDAFEN.PubVarFuncs
         /// <param name="hs"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string HexStringToString(string hs)
+        public static string HexStringToString(this string hs)
         {
             string[] buf = hs.Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries);
             byte[] bytes = new byte[buf.Length];
@@ -108,7 +108,7 @@ namespace OBDAFEN.PubVarFuncs
         /// <param name="bUseSpace"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string StringToHexString(string s, bool bUseSpace)
+        public static string StringToHexString(this string s, bool bUseSpace)
         {
             if (s.Length == 0)
                 return "";
@@ -124,7 +124,7 @@ namespace OBDAFEN.PubVarFuncs
         /// <param name="bUseSpace"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string BytesToHexString(byte[] b, bool bUseSpace)
+        public static string BytesToHexString(this byte[] b, bool bUseSpace)
         {
             if (b.Length == 0)
                 return "";
