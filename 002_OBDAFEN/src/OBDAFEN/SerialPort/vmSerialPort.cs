@@ -188,8 +188,8 @@ namespace OBDAFEN.SerialPort
 							default: MessageBox.Show(@"5L2/55So5LiL6Z2i6KGo56S656+E5Zu25Y+q6IO95pS+5Zyo56qX5Y+j5omT5byA5ZCO6LCD55So77yM6K+35YWI5omT5byA56qX5Y+j77ya"); break;
 						}
 					}));
-					dataBit = iValue;
 				}
+				dataBit = iValue;
 			}
 		}
 		
