@@ -953,6 +953,7 @@ namespace OBDAFEN.SerialPort
 			// one it reads.
 			string iniPath = Application.StartupPath + @"/" + this.Name + @"/SerialPort.ini";
 			string xmlPath = Application.StartupPath + @"/" + this.Name + @"/SerialPort.xml";
+			Directory.CreateDirectory(Path.GetDirectoryName(iniPath));
 			SaveSettingsToIni(iniPath);
 			SaveSettingsToIni(xmlPath);
 		}
