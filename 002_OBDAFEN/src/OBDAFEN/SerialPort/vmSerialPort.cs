@@ -1089,10 +1089,12 @@ namespace OBDAFEN.SerialPort
 									}
 									break;
 								case "PackageHeader":
+									Array.Clear(bs, 0, bs.Length);
 									reader.ReadElementContentAsBinHex(bs, 0, bs.Count());
 									this.headerBytes = bs.Where(x => x != 0).ToArray();
 									break;
 								case "PackageTailer":
+									Array.Clear(bs, 0, bs.Length);
 									reader.ReadElementContentAsBinHex(bs, 0, bs.Count());
 									this.tailerBytes = bs.Where(x => x != 0).ToArray();
 									break;
