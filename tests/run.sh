@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Installs what the tests need, builds the library and runs the tests under Mono.
+# Installs what the tests need, makes the stand-in serial device, builds the library and
+# runs the tests under Mono.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
@@ -12,12 +13,21 @@ if [ -n "$need" ]; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y $need
 fi
 
+started=""
+trap 'kill $started 2>/dev/null || true' EXIT
 if [ -z "${DISPLAY:-}" ]; then
     Xvfb :99 >/dev/null 2>&1 &
-    trap 'kill $!' EXIT
+    started="$!"
     export DISPLAY=:99
     sleep 1
 fi
 export MONO_IOMAP=all
 
-dotnet test tests/OBDAFEN.SerialPort.Tests.csproj
+# The stand-in serial device, with a second end that the tests read and write as the device.
+device_end=$(mktemp -u /tmp/vmserialport-device.XXXXXX)
+started="$started $(bash stubs/serial-device.sh 90 "$device_end")"
+
+dotnet test tests/OBDAFEN.SerialPort.Tests.csproj \
+    -e LD_PRELOAD="$PWD/stubs/bin/libptyioctl.so" \
+    -e VMSERIALPORT_TEST_PORT=/dev/ttyUSB90 \
+    -e VMSERIALPORT_TEST_DEVICE="$device_end"
