@@ -34,9 +34,15 @@ namespace OBDAFEN.Tests
         }
 
         /// <summary>A host on the stand-in device, port open, showing what is sent and received.</summary>
-        public static Host Opened()
+        public static Host Opened(PackageHeader header = PackageHeader.None, PackageTailer tailer = PackageTailer.None)
         {
-            Host host = new Host(port => { port.PortName = Device.PortName; port.ShowTransContents = true; });
+            Host host = new Host(port =>
+            {
+                port.PortName = Device.PortName;
+                port.ShowTransContents = true;
+                port.PackageHeader = header;
+                port.PackageTailer = tailer;
+            });
             Assert.True(host.Port.Start());
             return host;
         }

@@ -9,10 +9,8 @@ namespace OBDAFEN.Tests
         [Fact]
         public void FramesFromTheFirstHeaderToTheLastTailer()
         {
-            using (Host host = Host.Opened())
+            using (Host host = Host.Opened(PackageHeader.STX, PackageTailer.ETX))
             {
-                host.Port.PackageHeader = PackageHeader.STX;
-                host.Port.PackageTailer = PackageTailer.ETX;
                 host.Receive("z\u0002a\u0003");
                 Assert.Equal("a", host.Port.Get());
 
@@ -29,9 +27,8 @@ namespace OBDAFEN.Tests
         [Fact]
         public void WithoutAHeaderTheBufferIsDropped()
         {
-            using (Host host = Host.Opened())
+            using (Host host = Host.Opened(PackageHeader.STX))
             {
-                host.Port.PackageHeader = PackageHeader.STX;
                 host.Port.PackageInterval = 100;
                 host.Receive("xy");
                 host.Receive("\u0002a");

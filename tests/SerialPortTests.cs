@@ -139,10 +139,8 @@ namespace OBDAFEN.Tests
         [Fact]
         public void SendsEachPacketFramedAndListsIt()
         {
-            using (Host host = Host.Opened())
+            using (Host host = Host.Opened(PackageHeader.STX, PackageTailer.ETX))
             {
-                host.Port.PackageHeader = PackageHeader.STX;
-                host.Port.PackageTailer = PackageTailer.ETX;
                 host.Port.Set("ab");
                 host.Port.Set(new byte[] { 0x31 });
                 host.Find<TextBox>("txtSendData").Text = "cd";
@@ -156,10 +154,8 @@ namespace OBDAFEN.Tests
         [Fact]
         public void ReceivesFramedPacketsAndGivesThemInOrder()
         {
-            using (Host host = Host.Opened())
+            using (Host host = Host.Opened(PackageHeader.STX, PackageTailer.ETX))
             {
-                host.Port.PackageHeader = PackageHeader.STX;
-                host.Port.PackageTailer = PackageTailer.ETX;
                 host.Receive("\u0002ab\u0003");
                 host.Receive("\u0002c\u0003");
                 Assert.True(host.Until(() => host.Items("lstReceived").Length == 2));
@@ -178,9 +174,8 @@ namespace OBDAFEN.Tests
         [Fact]
         public void ClearEmptiesTheBuffersAndTheButtonsTheLists()
         {
-            using (Host host = Host.Opened())
+            using (Host host = Host.Opened(PackageHeader.None, PackageTailer.ETX))
             {
-                host.Port.PackageTailer = PackageTailer.ETX;
                 host.Port.EnableLog = true;
                 host.Port.Set("a");
                 host.Receive("b\u0003");
@@ -207,10 +202,9 @@ namespace OBDAFEN.Tests
         [Fact]
         public void HexDisplayTurnsTheListsBetweenTextAndHex()
         {
-            using (Host host = Host.Opened())
+            using (Host host = Host.Opened(PackageHeader.None, PackageTailer.ETX))
             {
                 CheckBox hex = host.Find<CheckBox>("chkHexDisplay");
-                host.Port.PackageTailer = PackageTailer.ETX;
                 host.Port.Set("cd");
                 host.Receive("ab\u0003");
                 Assert.True(host.Until(() => host.Items("lstReceived").Length == 1 && host.Items("lstSent").Length == 1));
