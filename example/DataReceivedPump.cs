@@ -27,12 +27,11 @@ namespace vmSerialPortExample
                 OnDataReceived.Invoke(port, CharsReceived);
         }
 
-        public static Timer Start(vmSerialPort control)
+        public static void Start(vmSerialPort control)
         {
             Timer timer = new Timer { Interval = 20 };
             timer.Tick += (sender, e) => Raise(control);
             timer.Start();
-            return timer;
         }
     }
 }
