@@ -1,3 +1,4 @@
+using System.IO;
 using OBDAFEN.SerialPort;
 using Xunit;
 
@@ -21,6 +22,27 @@ namespace OBDAFEN.Tests
 
                 host.Receive("\u0002d\u0003e\u0003");
                 Assert.Equal("d\u0003e", host.Port.Get());
+            }
+        }
+
+        [Fact]
+        public void AHeaderSplitAcrossTwoReadsStillOpensThePacket()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<properties>\n<PackageHeader>2324</PackageHeader>\n<PackageTailer>03</PackageTailer>\n</properties>");
+            try
+            {
+                using (Host host = Host.Opened())
+                {
+                    host.Port.LoadSysCfgFromXML(file);
+                    host.Receive("x#");
+                    host.Receive("$a\u0003");
+                    Assert.Equal("a", host.Port.Get());
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

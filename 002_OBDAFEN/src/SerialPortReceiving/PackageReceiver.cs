@@ -107,9 +107,9 @@ namespace SerialPortReceiving
                 Int32 headPos = IndexOfHeader(header);
                 if (headPos < 0)
                 {
-                    // With no header, all buffered bytes are dropped, including a header split
-                    // across two reads.
-                    m_RecvContents.Clear();
+                    // With no header, the buffered bytes are dropped but the last header.Length - 1,
+                    // which may be the start of a header split across two reads.
+                    m_RecvContents.RemoveRange(0, m_RecvContents.Count - Math.Min(m_RecvContents.Count, header.Length - 1));
                     return null;    // No Head
                 }
 
@@ -127,8 +127,9 @@ namespace SerialPortReceiving
                 if (tailPos <= headPos)
                 {
                     // Drops bytes before the header but keeps the header, so a later tailer can
-                    // still close the frame.
+                    // still close the frame, or the quiet interval as when no tailer has come.
                     m_RecvContents.RemoveRange(0, headPos);
+                    m_checkPackageTimer.Start();
                     return null;
                 }
 
