@@ -278,6 +278,11 @@ namespace OBDAFEN.Tests
                     Assert.Equal(new object[] { 9600, 7, Parity.Odd, StopBits.Two, PackageHeader.STX, PackageTailer.CRLF, 200 },
                         new object[] { loaded.Port.Baudrate, loaded.Port.DataBit, loaded.Port.Parity, loaded.Port.StopBit,
                             loaded.Port.PackageHeader, loaded.Port.PackageTailer, loaded.Port.PackageInterval });
+
+                    saved.Port.Parity = Parity.Space;
+                    saved.Port.SaveSettings();
+                    loaded.Port.LoadSettings();
+                    Assert.Equal(Parity.Space, loaded.Port.Parity);
                 }
                 finally
                 {
@@ -336,6 +341,10 @@ namespace OBDAFEN.Tests
                             host.Port.PackageHeader, host.Port.PackageTailer, host.Port.EnableLog, host.Port.MaxLogShownLines });
                     host.Port.Set("a");
                     Assert.Equal("\u0002a", Device.Take(2));
+
+                    File.WriteAllText(file, File.ReadAllText(file).Replace("Even", "Space"));
+                    host.Port.LoadSysCfgFromXML(file);
+                    Assert.Equal(Parity.Space, host.Port.Parity);
                 }
             }
             finally

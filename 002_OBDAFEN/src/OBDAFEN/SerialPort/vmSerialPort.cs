@@ -977,6 +977,7 @@ namespace OBDAFEN.SerialPort
 				case "Even": parity = Parity.Even; break;
 				case "None": parity = Parity.None; break;
 				case "Mark": parity = Parity.Mark; break;
+				case "Space": parity = Parity.Space; break;
 			}
 			
 			value = config.Get("StopBit");
@@ -1076,6 +1077,7 @@ namespace OBDAFEN.SerialPort
 										case "Even": this.parity = Parity.Even; break;
 										case "None": this.parity = Parity.None; break;
 										case "Mark": this.parity = Parity.Mark; break;
+										case "Space": this.parity = Parity.Space; break;
 									}
 									break;
 								case "StopBit":
