@@ -799,7 +799,7 @@ namespace OBDAFEN.SerialPort
 			s.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 			s.Graphics.FillEllipse(pb, rt);
 			//绘制灯的边缘
-			s.Graphics.DrawEllipse(new Pen(Color.DarkGray), rt);
+			s.Graphics.DrawEllipse(Pens.DarkGray, rt);
 			path.Dispose(); pb.Dispose();
 		}
 
@@ -896,6 +896,7 @@ namespace OBDAFEN.SerialPort
 			                                            	chkSaveToLogFile.Checked = saveToLogFile;
 			                                            	txtLogFilePath.Text = logFilePath;
 			                                            	txtMaxLogShownLines.Text = maxLogShownLines.ToString();
+			                                            	txtPackageInterval.Text = packageInterval.ToString();
 			                                            	chkShowTransContents.Checked = showTransContents;
 			                                            	chkEnableLog.Checked = enableLog;
 			                                            	//处理界面初始化
@@ -1324,23 +1325,23 @@ namespace OBDAFEN.SerialPort
 		{
 			if (collapseButtonRect.Contains(mouseLocation))
 			{
-				if (expandedHeight == 0) s.Graphics.FillRectangle(new SolidBrush(Color.Green), collapseButtonRect);
+				if (expandedHeight == 0) s.Graphics.FillRectangle(Brushes.Green, collapseButtonRect);
 				else
 				{
 					Rectangle newRT = collapseButtonRect;
 					// Collapsed state draws the box flattened: 10×10 shrinks to 10×4, centred.
 					newRT.Inflate(0, -3);
-					s.Graphics.FillRectangle(new SolidBrush(Color.Green), newRT);
+					s.Graphics.FillRectangle(Brushes.Green, newRT);
 				}
 			}
 			else
 			{
-				if (expandedHeight == 0) s.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), collapseButtonRect);
+				if (expandedHeight == 0) s.Graphics.FillRectangle(Brushes.DarkGoldenrod, collapseButtonRect);
 				else
 				{
 					Rectangle newRT = collapseButtonRect;
 					newRT.Inflate(0, -3);
-					s.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), newRT);
+					s.Graphics.FillRectangle(Brushes.DarkGoldenrod, newRT);
 				}
 			}
 		}
