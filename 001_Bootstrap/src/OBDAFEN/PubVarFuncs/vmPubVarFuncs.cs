@@ -93,7 +93,7 @@ namespace OBDAFEN.PubVarFuncs
             byte[] bytes = new byte[buf.Length];
             for (int i = 0; i < buf.Length; i++)
             {
-                if (!Regex.IsMatch(buf[i], "[A-Fa-f0-9]{2}"))
+                if (!Regex.IsMatch(buf[i], "^[A-Fa-f0-9]{2}$"))
                     return ""; //回傳無效格式
                 bytes[i] = Convert.ToByte(buf[i], 16);
             }
@@ -207,6 +207,7 @@ namespace OBDAFEN.PubVarFuncs
                 return pr.Status == IPStatus.Success;
             }
             catch { }
+            finally { testPing.Dispose(); }
 
             return false;
         }
@@ -544,6 +545,7 @@ namespace OBDAFEN.PubVarFuncs
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                return false;
             }
 
             return true;
