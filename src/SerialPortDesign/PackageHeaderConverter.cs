@@ -58,27 +58,16 @@ namespace SerialPortDesign
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, Object value)
         {
-            var filter = new HeaderValueFilter();
-			filter.value = value;
-
             // Text that is not one of the labels falls through to the base converter, which cannot
             // turn a string into a PackageHeader and throws.
-            if (filter.value != null && m_Values.ContainsValue(filter.value.ToString()))
+            if (value != null && m_Values.ContainsValue(value.ToString()))
             {
                 // ContainsValue already guaranteed a match, so FirstOrDefault never yields the
                 // default pair here.
-                return m_Values.Where(filter.MatchesValue).FirstOrDefault().Key;
+                return m_Values.Where(pair => pair.Value == value.ToString()).FirstOrDefault().Key;
             }
 
-            return base.ConvertFrom(context, culture, filter.value);
-        }
-
-        private sealed class HeaderValueFilter
-        {
-            public Object value;
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool MatchesValue(KeyValuePair<PackageHeader, string> pair) =>
-				 pair.Value == value.ToString();
+            return base.ConvertFrom(context, culture, value);
         }
     }
 }

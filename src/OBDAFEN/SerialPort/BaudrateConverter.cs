@@ -62,26 +62,16 @@ namespace OBDAFEN.SerialPort
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, Object value)
         {
-			var filter = new BaudrateValueFilter();
-			filter.value = value;
             // Only the listed texts parse. For example, "9600" gives 9600, while "4800" goes to
             // the base converter, which throws for a string.
-            if (filter.value != null && _BaudrateValues.ContainsValue(filter.value.ToString()))
+            if (value != null && _BaudrateValues.ContainsValue(value.ToString()))
             {
                 // ContainsValue has already confirmed that a pair matches, so the default pair is
                 // never returned.
-                return _BaudrateValues.Where(filter.MatchesValue).FirstOrDefault().Key;
+                return _BaudrateValues.Where(pair => pair.Value == value.ToString()).FirstOrDefault().Key;
             }
 
-            return base.ConvertFrom(context, culture, filter.value);
-        }
-
-        private sealed class BaudrateValueFilter
-        {
-            public Object value;
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool MatchesValue(KeyValuePair<Int32, String> pair) =>
-				 pair.Value == value.ToString();
+            return base.ConvertFrom(context, culture, value);
         }
     }
 }

@@ -48,18 +48,16 @@ namespace OBDAFEN.SerialPort
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, Object value)
         {
-			var filter = new DataBitValueFilter();
-			filter.value = value;
             // Text must match a label exactly. " 8" with a space is not accepted and goes to the
             // base converter, which throws.
-            if (filter.value != null && m_Values.ContainsValue(filter.value.ToString()))
+            if (value != null && m_Values.ContainsValue(value.ToString()))
             {
                 // ContainsValue has already confirmed a match, so the default pair's key of 0 is
                 // never returned.
-                return m_Values.Where(filter.MatchesValue).FirstOrDefault().Key;
+                return m_Values.Where(pair => pair.Value == value.ToString()).FirstOrDefault().Key;
             }
 
-            return base.ConvertFrom(context, culture, filter.value);
+            return base.ConvertFrom(context, culture, value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -72,14 +70,6 @@ namespace OBDAFEN.SerialPort
                 {7, "7"},
                 {8, "8"}
             };
-        }
-
-        private sealed class DataBitValueFilter
-        {
-            public Object value;
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool MatchesValue(KeyValuePair<Int32, String> pair) =>
-				 pair.Value == value.ToString();
         }
     }
 }

@@ -64,25 +64,15 @@ namespace OBDAFEN.SerialPort
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, Object value)
         {
-            var filter = new TailerValueFilter();
-            filter.value = value;
             // Matching is exact and case-sensitive, so "crlf" is not accepted and goes to the base
             // converter.
-            if (filter.value != null && m_Values.ContainsValue(filter.value.ToString()))
+            if (value != null && m_Values.ContainsValue(value.ToString()))
             {
                 // Reached only after ContainsValue succeeded, so a real key is always found.
-                return m_Values.Where(filter.MatchesValue).FirstOrDefault().Key;
+                return m_Values.Where(pair => pair.Value == value.ToString()).FirstOrDefault().Key;
             }
 
-            return base.ConvertFrom(context, culture, filter.value);
-        }
-
-        private sealed class TailerValueFilter
-        {
-            public Object value;
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool MatchesValue(KeyValuePair<PackageTailer, string> pair) =>
-				 pair.Value == value.ToString();
+            return base.ConvertFrom(context, culture, value);
         }
     }
 }
