@@ -17,13 +17,13 @@ namespace SerialPortReceiving
     internal class PackageReceiver
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PackageReceiver(vmSerialPort port, string side)
+        public PackageReceiver(vmSerialPort port, string portName)
         {
             m_recvDatas = new List<byte[]>(10);
             m_RecvContents = new List<byte>(1000);
 
             m_port = port;
-            m_side = side;
+            m_portName = portName;
             ConfigureTimer(m_port.PackageInterval);
         }
 
@@ -31,7 +31,7 @@ namespace SerialPortReceiving
         List<byte> m_RecvContents;
         Timer m_checkPackageTimer;
         vmSerialPort m_port;
-        string m_side;
+        string m_portName;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ConfigureTimer(int interval)
@@ -57,7 +57,7 @@ namespace SerialPortReceiving
                 byte[] data = m_RecvContents.ToArray();
                 m_recvDatas.Add(data);
 
-                if (m_port != null) m_port.ShowRecvData(m_side, data);
+                if (m_port != null) m_port.ShowRecvData(m_portName, data);
                 m_RecvContents.Clear();
             }
         }
