@@ -397,7 +397,7 @@ namespace OBDAFEN.SerialPort
 			serialPort.DataReceived += serialPort_DataReceived;
 		}
 
-		private void vmSerialPort_Load(object o, EventArgs s)
+		private void vmSerialPort_Load(object sender, EventArgs e)
 		{
 			RefreshSettingsUi();
 			Rectangle r = tabControl.GetTabRect(0);
@@ -407,7 +407,7 @@ namespace OBDAFEN.SerialPort
 			collapseButtonRect = new Rectangle(Width - 14, r.Top + (r.Height - 10) / 2, 10, 10);
 		}
 		
-		private void btnSend_Click(object o, EventArgs s)
+		private void btnSend_Click(object sender, EventArgs e)
 		{	//发送数据
 			if (serialPort.IsOpen == false)
 			{
@@ -418,7 +418,7 @@ namespace OBDAFEN.SerialPort
 			Set(data);
 		}
 		
-		private void btnOpenClose_Click(object o, EventArgs s)
+		private void btnOpenClose_Click(object sender, EventArgs e)
 		{	//开关串口
 			if (!IsStarted) Start(); else Stop();
 		}
@@ -429,7 +429,7 @@ namespace OBDAFEN.SerialPort
 		/// below goes through BeginInvoke. Holding the receiver lock for the whole read keeps Get,
 		/// ClearRecvBufs and this handler from touching the receiver at the same time.
 		/// </summary>
-		private void serialPort_DataReceived(object o, SerialDataReceivedEventArgs s)
+		private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
 			// An event already queued can still arrive after Close; reading a closed port would
 			// throw.
@@ -757,7 +757,7 @@ namespace OBDAFEN.SerialPort
 		}
 		
 		#region 导出
-		private void btnExportLog_Click(object o, EventArgs s)
+		private void btnExportLog_Click(object sender, EventArgs e)
 		{
 			exportFileDialog=new OpenFileDialog();
 			exportFileDialog.InitialDirectory=txtLogFilePath.Text;
@@ -772,7 +772,7 @@ namespace OBDAFEN.SerialPort
 		}
 		#endregion
 		
-		private void tabTest_Paint(object o, PaintEventArgs s)
+		private void tabTest_Paint(object sender, PaintEventArgs e)
 		{
 			//设置灯的底色
 			Rectangle rt = new Rectangle(picStatusLamp.Location, picStatusLamp.Size);
@@ -796,10 +796,10 @@ namespace OBDAFEN.SerialPort
 			//设置路径的中心位置
 			pb.CenterPoint = new PointF(rt.Left + rt.Width / 2, rt.Top + rt.Height / 2);
 			//设置图像模式为抗锯齿
-			s.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-			s.Graphics.FillEllipse(pb, rt);
+			e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+			e.Graphics.FillEllipse(pb, rt);
 			//绘制灯的边缘
-			s.Graphics.DrawEllipse(Pens.DarkGray, rt);
+			e.Graphics.DrawEllipse(Pens.DarkGray, rt);
 			path.Dispose(); pb.Dispose();
 		}
 
@@ -1156,11 +1156,11 @@ namespace OBDAFEN.SerialPort
 		}
 		
 		#region 控件的响应事件,传出去调用
-		private void lnkWebsite_LinkClicked(object o, LinkLabelLinkClickedEventArgs s)
+		private void lnkWebsite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			System.Diagnostics.Process.Start(@"aHR0cDovL3d3dy5jb2RlcHJvamVjdC5jb20vYXJ0aWNsZXMvNDA1NTUtaG93LXglMjAtc2VyaWFsLXBvcnQtY29sbGVjdGlvbi14.");
 		}
-		private void cboPackageHeader_SelectedIndexChanged(object o, EventArgs s)
+		private void cboPackageHeader_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			switch (cboPackageHeader.SelectedIndex)
 			{
@@ -1177,7 +1177,7 @@ namespace OBDAFEN.SerialPort
 			// editable only then.
 			if (packageHeader == PackageHeader.None && packageTailer == PackageTailer.None) txtPackageInterval.Enabled = true; else txtPackageInterval.Enabled = false;
 		}
-		private void cboPackageTailer_SelectedIndexChanged(object o, EventArgs s)
+		private void cboPackageTailer_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			switch (cboPackageTailer.SelectedIndex)
 			{
@@ -1204,7 +1204,7 @@ namespace OBDAFEN.SerialPort
 			}
 			if (packageHeader == PackageHeader.None && packageTailer == PackageTailer.None) txtPackageInterval.Enabled = true; else txtPackageInterval.Enabled = false;
 		}
-		private void cboParity_SelectedIndexChanged(object o, EventArgs s)
+		private void cboParity_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			string str = cboParity.Text;
 			switch (str)
@@ -1216,7 +1216,7 @@ namespace OBDAFEN.SerialPort
 				case "5qCh6aqM5L2N6K6+5Li6LeWuouatjg==": parity = Parity.Space; break;
 			}
 		}
-		private void cboStopBit_SelectedIndexChanged(object o, EventArgs s)
+		private void cboStopBit_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			string str = cboStopBit.Text;
 			switch (str)
@@ -1227,15 +1227,15 @@ namespace OBDAFEN.SerialPort
 				case @"Two": stopBit = StopBits.Two; break;
             }
 		}
-		private void chkSaveToLogFile_CheckedChanged(object o, EventArgs s)
+		private void chkSaveToLogFile_CheckedChanged(object sender, EventArgs e)
 		{
 			saveToLogFile = chkSaveToLogFile.Checked;
 		}
-		private void txtLogFilePath_TextChanged(object o, EventArgs s)
+		private void txtLogFilePath_TextChanged(object sender, EventArgs e)
 		{
 			logFilePath = txtLogFilePath.Text;
 		}
-		private void txtMaxLogShownLines_TextChanged(object o, EventArgs s)
+		private void txtMaxLogShownLines_TextChanged(object sender, EventArgs e)
 		{
 			// A failed parse sets 0, which the next line raises to 1; the limit is never below 1.
 			int.TryParse(txtMaxLogShownLines.Text, out maxLogShownLines);
@@ -1244,26 +1244,26 @@ namespace OBDAFEN.SerialPort
 		/// <summary>
 		/// 清空数据日志
 		/// </summary>
-		private void btnClearReceived_Click(object o, EventArgs s)
+		private void btnClearReceived_Click(object sender, EventArgs e)
 		{
 			lstReceived.Items.Clear();
 		}
 		/// <summary>
 		/// 清空发送缓存
 		/// </summary>
-		private void btnClearSent_Click(object o, EventArgs s)
+		private void btnClearSent_Click(object sender, EventArgs e)
 		{
 			lstSent.Items.Clear();
 		}
 		/// <summary>
 		/// 清空日志
 		/// </summary>
-		private void btnClearLog_Click(object o, EventArgs s)
+		private void btnClearLog_Click(object sender, EventArgs e)
 		{
 			lstLog.Items.Clear();
 		}
 		
-		private void chkShowTransContents_CheckedChanged(object o, EventArgs s)
+		private void chkShowTransContents_CheckedChanged(object sender, EventArgs e)
 		{
 			showTransContents = chkShowTransContents.Checked;
 		}
@@ -1271,7 +1271,7 @@ namespace OBDAFEN.SerialPort
 		/// Existing list items are converted in place. showHex still holds the old mode until the
 		/// last line, which is what the two checks compare against.
 		/// </summary>
-		private void chkHexDisplay_CheckedChanged(object o, EventArgs s)
+		private void chkHexDisplay_CheckedChanged(object sender, EventArgs e)
 		{	//转换文本显示
 			if (!showHex && chkHexDisplay.Checked)
 			{
@@ -1302,60 +1302,60 @@ namespace OBDAFEN.SerialPort
 			showHex = chkHexDisplay.Checked;
 		}
 		
-		private void cboPortName_SelectedIndexChanged(object o, EventArgs s)
+		private void cboPortName_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			portName = cboPortName.Text;
 		}
-		private void cboBaudrate_SelectedIndexChanged(object o, EventArgs s)
+		private void cboBaudrate_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Safe to parse because the list is DropDownList with numeric items only.
 			baudrate = Convert.ToInt32(cboBaudrate.Text);
 		}
-		private void cboDataBit_SelectedIndexChanged(object o, EventArgs s)
+		private void cboDataBit_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (cboDataBit.Text.Length == 0) return;
 			dataBit = Convert.ToInt32(cboDataBit.Text);
 		}
-		private void vmSerialPort_Resize(object o, EventArgs s)
+		private void vmSerialPort_Resize(object sender, EventArgs e)
 		{
 			Rectangle r = tabControl.GetTabRect(0);
 			collapseButtonRect = new Rectangle(Width - 14, r.Top + (r.Height - 10) / 2, 10, 10);
 		}
-		private void vmSerialPort_Paint(object o, PaintEventArgs s)
+		private void vmSerialPort_Paint(object sender, PaintEventArgs e)
 		{
 			if (collapseButtonRect.Contains(mouseLocation))
 			{
-				if (expandedHeight == 0) s.Graphics.FillRectangle(Brushes.Green, collapseButtonRect);
+				if (expandedHeight == 0) e.Graphics.FillRectangle(Brushes.Green, collapseButtonRect);
 				else
 				{
 					Rectangle newRT = collapseButtonRect;
 					// Collapsed state draws the box flattened: 10×10 shrinks to 10×4, centred.
 					newRT.Inflate(0, -3);
-					s.Graphics.FillRectangle(Brushes.Green, newRT);
+					e.Graphics.FillRectangle(Brushes.Green, newRT);
 				}
 			}
 			else
 			{
-				if (expandedHeight == 0) s.Graphics.FillRectangle(Brushes.DarkGoldenrod, collapseButtonRect);
+				if (expandedHeight == 0) e.Graphics.FillRectangle(Brushes.DarkGoldenrod, collapseButtonRect);
 				else
 				{
 					Rectangle newRT = collapseButtonRect;
 					newRT.Inflate(0, -3);
-					s.Graphics.FillRectangle(Brushes.DarkGoldenrod, newRT);
+					e.Graphics.FillRectangle(Brushes.DarkGoldenrod, newRT);
 				}
 			}
 		}
-		private void vmSerialPort_MouseMove(object o, MouseEventArgs s)
+		private void vmSerialPort_MouseMove(object sender, MouseEventArgs e)
 		{
 			// Only the button area is repainted on mouse move, so hover colour updates without
 			// redrawing the whole control.
-			mouseLocation = s.Location; Invalidate(collapseButtonRect, true);
+			mouseLocation = e.Location; Invalidate(collapseButtonRect, true);
 		}
-		private void vmSerialPort_MouseClick(object o, MouseEventArgs s)
+		private void vmSerialPort_MouseClick(object sender, MouseEventArgs e)
 		{
-			if (collapseButtonRect.Contains(s.Location)) Collapse = !Collapse;
+			if (collapseButtonRect.Contains(e.Location)) Collapse = !Collapse;
 		}
-		private void chkEnableLog_CheckedChanged(object o, EventArgs s)
+		private void chkEnableLog_CheckedChanged(object sender, EventArgs e)
 		{
 			enableLog = chkEnableLog.Checked;
 		}
@@ -1363,7 +1363,7 @@ namespace OBDAFEN.SerialPort
 		/// Text that is not a number is ignored and keeps the last interval. A valid value is also
 		/// pushed to an existing receiver.
 		/// </summary>
-		private void txtPackageInterval_TextChanged(object o, EventArgs s)
+		private void txtPackageInterval_TextChanged(object sender, EventArgs e)
 		{
 			int r;
 			if (int.TryParse(txtPackageInterval.Text, out r))
