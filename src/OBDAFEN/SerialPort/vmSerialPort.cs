@@ -161,9 +161,8 @@ namespace OBDAFEN.SerialPort
 			get { return baudrate; }
 			set
 			{
-				int iValue = value;
-				baudrate = iValue;
-				if (IsHandleCreated) BeginInvoke(new Action(() => { cboBaudrate.Text = iValue.ToString(); }));
+				baudrate = value;
+				if (IsHandleCreated) BeginInvoke(new Action(() => { cboBaudrate.Text = value.ToString(); }));
 			}
 		}
 		
@@ -173,13 +172,12 @@ namespace OBDAFEN.SerialPort
 			get { return dataBit; }
 			set
 			{
-				int iValue = value;
-				if ((iValue < 5) || (iValue > 8)) return;
+				if (value < 5 || value > 8) return;
 				if (IsHandleCreated)
 				{
 					BeginInvoke(new Action(() =>
 					{
-						switch (iValue)
+						switch (value)
 						{
 							case 5: cboDataBit.SelectedIndex = 0; break;
 							case 6: cboDataBit.SelectedIndex = 1; break;
@@ -189,7 +187,7 @@ namespace OBDAFEN.SerialPort
 						}
 					}));
 				}
-				dataBit = iValue;
+				dataBit = value;
 			}
 		}
 		
@@ -199,12 +197,11 @@ namespace OBDAFEN.SerialPort
 			get { return stopBit; }
 			set
 			{
-				StopBits eValue = value;
 				if (IsHandleCreated)
 				{
 					BeginInvoke(new Action(() =>
 					{
-						switch (eValue)
+						switch (value)
 						{
 							case StopBits.None: cboStopBit.SelectedIndex = 0; break;
 							case StopBits.One: cboStopBit.SelectedIndex = 1; break;
@@ -213,7 +210,7 @@ namespace OBDAFEN.SerialPort
 						}
 					}));
 				}
-				stopBit = eValue;
+				stopBit = value;
 			}
 		}
 		
@@ -223,12 +220,11 @@ namespace OBDAFEN.SerialPort
 			get { return parity; }
 			set
 			{
-				Parity iValue = value;
 				if (IsHandleCreated)
 				{
 					BeginInvoke(new Action(() =>
 					{
-						switch (iValue)
+						switch (value)
 						{
 							case Parity.None: cboParity.SelectedIndex = 0; break;
 							case Parity.Odd: cboParity.SelectedIndex = 1; break;
@@ -238,7 +234,7 @@ namespace OBDAFEN.SerialPort
 						}
 					}));
 				}
-				parity = iValue;
+				parity = value;
 			}
 		}
 		
@@ -248,9 +244,8 @@ namespace OBDAFEN.SerialPort
 			get { return showTransContents; }
 			set
 			{
-				bool tstValue = value;
-				showTransContents = tstValue;
-				if (IsHandleCreated) BeginInvoke(new Action(() => { chkShowTransContents.Checked = tstValue; }));
+				showTransContents = value;
+				if (IsHandleCreated) BeginInvoke(new Action(() => { chkShowTransContents.Checked = value; }));
 			}
 		}
 		#endregion
@@ -300,9 +295,8 @@ namespace OBDAFEN.SerialPort
 			get { return packageInterval; }
 			set
 			{
-				int iValue = value;
-				packageInterval = iValue;
-				if (IsHandleCreated) BeginInvoke(new Action(() => { txtPackageInterval.Text = iValue.ToString(); }));
+				packageInterval = value;
+				if (IsHandleCreated) BeginInvoke(new Action(() => { txtPackageInterval.Text = value.ToString(); }));
 			}
 		}
 		#endregion
@@ -314,9 +308,8 @@ namespace OBDAFEN.SerialPort
 			get { return enableLog; }
 			set
 			{
-				bool tmpValue = value;
-				enableLog = tmpValue;
-				if (IsHandleCreated) BeginInvoke(new Action(() => { chkEnableLog.Checked = tmpValue; }));
+				enableLog = value;
+				if (IsHandleCreated) BeginInvoke(new Action(() => { chkEnableLog.Checked = value; }));
 			}
 		}
 		
@@ -326,9 +319,8 @@ namespace OBDAFEN.SerialPort
 			get { return saveToLogFile; }
 			set
 			{
-				bool tmpValue = value;
 				saveToLogFile = value;
-				if (IsHandleCreated) BeginInvoke(new Action(() => { chkSaveToLogFile.Checked = tmpValue; }));
+				if (IsHandleCreated) BeginInvoke(new Action(() => { chkSaveToLogFile.Checked = value; }));
 			}
 		}
 		
@@ -338,9 +330,8 @@ namespace OBDAFEN.SerialPort
 			get { return logFilePath; }
 			set
 			{
-				string strValue = value;
 				logFilePath = value;
-				if (IsHandleCreated) BeginInvoke(new Action(() => { txtLogFilePath.Text = strValue; }));
+				if (IsHandleCreated) BeginInvoke(new Action(() => { txtLogFilePath.Text = value; }));
 			}
 		}
 		
@@ -350,9 +341,8 @@ namespace OBDAFEN.SerialPort
 			get { return maxLogShownLines; }
 			set
 			{
-				int iValue = value;
-				maxLogShownLines = iValue;
-				if (IsHandleCreated) BeginInvoke(new Action(() => { txtMaxLogShownLines.Text = iValue.ToString(); }));
+				maxLogShownLines = value;
+				if (IsHandleCreated) BeginInvoke(new Action(() => { txtMaxLogShownLines.Text = value.ToString(); }));
 			}
 		}
 		#endregion
