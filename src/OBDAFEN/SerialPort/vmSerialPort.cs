@@ -1041,7 +1041,7 @@ namespace OBDAFEN.SerialPort
 			{
 				// The marker buffer holds at most 4 bytes, and zero bytes are dropped afterwards,
 				// so a 0x00 byte can never be a marker from this file.
-				byte[] bs = new byte[4];
+				byte[] markerBuffer = new byte[4];
 				using (XmlReader reader = XmlReader.Create(path))
 				{
 					while (reader.Read())
@@ -1061,8 +1061,8 @@ namespace OBDAFEN.SerialPort
 									this.dataBit = reader.ReadElementContentAsInt();
 									break;
 								case "Parity":
-									string parity = reader.ReadElementContentAsString();
-									switch (parity)
+									string value = reader.ReadElementContentAsString();
+									switch (value)
 									{
 										case "Odd": this.parity = Parity.Odd; break;
 										case "Even": this.parity = Parity.Even; break;
@@ -1072,8 +1072,8 @@ namespace OBDAFEN.SerialPort
 									}
 									break;
 								case "StopBit":
-									parity = reader.ReadElementContentAsString();
-									switch (parity)
+									value = reader.ReadElementContentAsString();
+									switch (value)
 									{
 										case "None": this.stopBit = StopBits.None; break;
 										case "One": this.stopBit = StopBits.One; break;
@@ -1082,18 +1082,18 @@ namespace OBDAFEN.SerialPort
 									}
 									break;
 								case "PackageHeader":
-									Array.Clear(bs, 0, bs.Length);
-									reader.ReadElementContentAsBinHex(bs, 0, bs.Count());
-									this.headerBytes = bs.Where(x => x != 0).ToArray();
+									Array.Clear(markerBuffer, 0, markerBuffer.Length);
+									reader.ReadElementContentAsBinHex(markerBuffer, 0, markerBuffer.Length);
+									this.headerBytes = markerBuffer.Where(x => x != 0).ToArray();
 									break;
 								case "PackageTailer":
-									Array.Clear(bs, 0, bs.Length);
-									reader.ReadElementContentAsBinHex(bs, 0, bs.Count());
-									this.tailerBytes = bs.Where(x => x != 0).ToArray();
+									Array.Clear(markerBuffer, 0, markerBuffer.Length);
+									reader.ReadElementContentAsBinHex(markerBuffer, 0, markerBuffer.Length);
+									this.tailerBytes = markerBuffer.Where(x => x != 0).ToArray();
 									break;
 								case "SaveToLogFile":
-									parity = reader.ReadElementContentAsString();
-									this.saveToLogFile = parity.ToLower() == "true" ? true : false;
+									value = reader.ReadElementContentAsString();
+									this.saveToLogFile = value.ToLower() == "true";
 									break;
 								case "LogFilePath":
 									this.logFilePath = reader.ReadElementContentAsString();
@@ -1102,8 +1102,8 @@ namespace OBDAFEN.SerialPort
 									this.maxLogShownLines = reader.ReadElementContentAsInt();
 									break;
 								case "EnableLog":
-									parity = reader.ReadElementContentAsString();
-									this.enableLog = parity.ToLower() == "true" ? true : false;
+									value = reader.ReadElementContentAsString();
+									this.enableLog = value.ToLower() == "true";
 									break;
 							}//switch
 						}//if
