@@ -459,18 +459,16 @@ namespace OBDAFEN.SerialPort
 		/// <param name="byData"></param>
 		public void ShowRecvData(string port, byte[] byData)
 		{
-			string strDate = port;
-			string str1 = "";
-
-			if (showHex) str1 = byData.BytesToHexString(true);
-			else str1 = System.Text.Encoding.Default.GetString(byData);
+			string text;
+			if (showHex) text = byData.BytesToHexString(true);
+			else text = System.Text.Encoding.Default.GetString(byData);
 			
 			if (IsHandleCreated) BeginInvoke(new Action(() =>
 			                                            {
-			                                            	lblReceivedPort.Text = strDate;
+			                                            	lblReceivedPort.Text = port;
 			                                            	if (showTransContents)
 			                                            	{
-			                                            		lstReceived.Items.Add(str1);
+			                                            		lstReceived.Items.Add(text);
 			                                            		// The on-screen list keeps at most 50 entries,
 			                                            		// dropping the oldest.
 			                                            		if (lstReceived.Items.Count > 50) lstReceived.Items.RemoveAt(0);
@@ -479,7 +477,7 @@ namespace OBDAFEN.SerialPort
 			                                            		// shows 9 rows, so 50 items give TopIndex 41.
 			                                            		lstReceived.TopIndex = lstReceived.Items.Count - lstReceived.Height / lstReceived.ItemHeight;
 			                                            	}
-			                                            	WriteLog("5o6l5pS25LqL5Lu277ya5pe25Yi777yaIHtzdHJEYXRl" + strDate + "5o6l5pS25Yiw5pWw5o2u77yaIHtzdHIx" + str1);
+			                                            	WriteLog("5o6l5pS25LqL5Lu277ya5pe25Yi777yaIHtzdHJEYXRl" + port + "5o6l5pS25Yiw5pWw5o2u77yaIHtzdHIx" + text);
 			                                            }));
 		}
 
@@ -716,14 +714,14 @@ namespace OBDAFEN.SerialPort
 				lock (sendQueue)
 				{
 					// An empty queue is polled every 10 ms rather than blocked on.
-					if (sendQueue.Count() == 0) { System.Threading.Thread.Sleep(10); continue; }
+					if (sendQueue.Count == 0) { System.Threading.Thread.Sleep(10); continue; }
 					packet = sendQueue.Dequeue();
 				}
 				// The display text is built before the header and tailer are added, so the Sent
 				// list shows only the payload while the log shows the framed bytes.
-				string str1;
-				if (showHex) str1 = packet.ToArray().BytesToHexString(true);
-				else str1 = Encoding.Default.GetString(packet.ToArray());
+				string text;
+				if (showHex) text = packet.ToArray().BytesToHexString(true);
+				else text = Encoding.Default.GetString(packet.ToArray());
 				// Markers are read at send time, so a marker change made while data is queued
 				// applies to packets not yet sent.
 				if (headerBytes.Length != 0) packet.InsertRange(0, headerBytes);
@@ -737,7 +735,7 @@ namespace OBDAFEN.SerialPort
 				                                            {
 				                                            	if (showTransContents)
 				                                            	{
-				                                            		lstSent.Items.Add(str1);
+				                                            		lstSent.Items.Add(text);
 				                                            		if (lstSent.Items.Count > 50) lstSent.Items.RemoveAt(0);
 				                                            		lstSent.TopIndex = lstSent.Items.Count - lstSent.Height / lstSent.ItemHeight;
 				                                            	}
