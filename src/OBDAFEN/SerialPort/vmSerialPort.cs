@@ -139,7 +139,7 @@ namespace OBDAFEN.SerialPort
 					else
 					{
 						lastError = "5rey55uY5Y+v5o2v6Imy55qE56qX5Y+j77yaICI" + value + "5rey55uY5Y+v5o2v6Imy55qE56qX5Y+j5Y+355u45ZCM5Y+j";
-						foreach (string str in localPortNames) lastError += str.ToString();
+						foreach (string str in localPortNames) lastError += str;
 						lastError += ".";
 					}
 					portName = "";
@@ -404,8 +404,7 @@ namespace OBDAFEN.SerialPort
 				MessageBox.Show(@"5Liy5Y+j5rKh5pyJ5omT5byA77yM5rKh5rOV56S65Y+v77yB6K+35YWI5omT5byA57O75YiX56uv5Y+j");
 				return;
 			}
-			string data = txtSendData.Text;
-			Set(data);
+			Set(txtSendData.Text);
 		}
 		
 		private void btnOpenClose_Click(object sender, EventArgs e)
@@ -605,15 +604,13 @@ namespace OBDAFEN.SerialPort
 				lstLog.Items.Add(DateTime.Now.ToString() + @"NdMj1jUDT5atMhINcqN8jf7wQ6y5rKh5rOV5Yib5bu65pet5b+X5paH5Lu25aS5IO+8micgKyBleC5NZXNzYWdl" + ex.Message);
 				return;
 			}
-			DateTime now = DateTime.Now;
-			string str = this.Name + now.ToString("yyyy-MM-dd");
-			str = logFilePath + @"/" + str + ".log";
+			string fileName = logFilePath + @"/" + this.Name + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
 			// Serialises appends so two log lines never open the file at the same time.
 			lock (logFileLock)
 			{
 				try
 				{
-					StreamWriter writer = new StreamWriter(str, true/*true append*/);
+					StreamWriter writer = new StreamWriter(fileName, true/*true append*/);
 					writer.WriteLine(msg);
 					writer.Close();
 				}
@@ -629,10 +626,8 @@ namespace OBDAFEN.SerialPort
 		/// <summary>开启串口，使用成功返回true，失败返回false</summary>
 		public bool Start()
 		{
-			const bool success = true;
-			const bool failure = false;
-			if (serialPort.IsOpen) return success;
-			if (portName == "") return failure;
+			if (serialPort.IsOpen) return true;
+			if (portName == "") return false;
 			try
 			{
 				// Port parameter controls are locked while open because changes would not reach
@@ -648,7 +643,7 @@ namespace OBDAFEN.SerialPort
 			catch (Exception e)
 			{
 				lastError = e.Message;
-				return failure;
+				return false;
 			}
 			if (IsHandleCreated) BeginInvoke(new Action(() =>
 			                                            {
@@ -667,7 +662,7 @@ namespace OBDAFEN.SerialPort
 			// A background thread does not keep the process alive if Stop is never called.
 			sendThread.IsBackground = true;
 			sendThread.Start();
-			return success;
+			return true;
 		}
 
 		/// <summary>关闭串口</summary>
@@ -1129,10 +1124,10 @@ namespace OBDAFEN.SerialPort
 			writer.WriteElementString("Parity", parity.ToString());
 			writer.WriteElementString("StopBit", stopBit.ToString());
 			writer.WriteStartElement("PackageHeader");
-			writer.WriteBinHex(headerBytes, 0, headerBytes.Count());
+			writer.WriteBinHex(headerBytes, 0, headerBytes.Length);
 			writer.WriteEndElement();
 			writer.WriteStartElement("PackageTailer");
-			writer.WriteBinHex(tailerBytes, 0, tailerBytes.Count());
+			writer.WriteBinHex(tailerBytes, 0, tailerBytes.Length);
 			writer.WriteEndElement();
 			writer.WriteElementString("EnableLog", enableLog.ToString());
 			writer.WriteElementString("SaveToLogFile", saveToLogFile.ToString());
@@ -1194,8 +1189,7 @@ namespace OBDAFEN.SerialPort
 		}
 		private void cboParity_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			string str = cboParity.Text;
-			switch (str)
+			switch (cboParity.Text)
 			{
 				case "None": parity = Parity.None; break;
 				case "Odd": parity = Parity.Odd; break;
@@ -1206,8 +1200,7 @@ namespace OBDAFEN.SerialPort
 		}
 		private void cboStopBit_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			string str = cboStopBit.Text;
-			switch (str)
+			switch (cboStopBit.Text)
 			{
 				case @"None": stopBit = StopBits.None; break;
 				case @"One": stopBit = StopBits.One; break;
@@ -1353,10 +1346,10 @@ namespace OBDAFEN.SerialPort
 		/// </summary>
 		private void txtPackageInterval_TextChanged(object sender, EventArgs e)
 		{
-			int r;
-			if (int.TryParse(txtPackageInterval.Text, out r))
+			int interval;
+			if (int.TryParse(txtPackageInterval.Text, out interval))
 			{
-				packageInterval = r;
+				packageInterval = interval;
 				if (receiver != null) receiver.ConfigureTimer(packageInterval);
 			}
 		}
