@@ -538,7 +538,7 @@ namespace OBDAFEN.PubVarFuncs
                     foreach (var user in xEle.Elements())
                     {
                         if (!dctUsers.ContainsKey(user.Name.LocalName))
-                            dctUsers.Add(user.Name.LocalName, user.Value.ToString());
+                            dctUsers.Add(user.Name.LocalName, user.Value);
                     }
                 }
             }
@@ -574,7 +574,7 @@ namespace OBDAFEN.PubVarFuncs
             textWriter.WriteStartElement("Users");
             foreach (var user in dctUsers)
             {
-                textWriter.WriteElementString(user.Key, user.Value.ToString());
+                textWriter.WriteElementString(user.Key, user.Value);
             }
 
             textWriter.WriteEndElement();
@@ -586,7 +586,7 @@ namespace OBDAFEN.PubVarFuncs
             return true;
         }
         
-    }//end public class vmPubFunc
+    }//end public class vmPubVarFuncs
 
 
     public class vmTcpIpNotifyEventArgs : EventArgs
