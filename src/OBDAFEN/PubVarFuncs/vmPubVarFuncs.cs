@@ -417,15 +417,15 @@ namespace OBDAFEN.PubVarFuncs
             string hostName = Dns.GetHostName();
             IPHostEntry ipEntry = Dns.GetHostEntry(hostName);
 
-            foreach (IPAddress ks in ipEntry.AddressList)
+            foreach (IPAddress address in ipEntry.AddressList)
             {
-                if (ks.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6)
+                if (address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6)
                 {
                     //IPv6
                     continue;
                 }
 
-                temp.Add(ks.ToString());
+                temp.Add(address.ToString());
             }
 
             return temp.ToArray();
