@@ -541,10 +541,10 @@ namespace OBDAFEN.SerialPort
 				return;
 			}
 			byte[] bytes = Encoding.Default.GetBytes(data);
-			var l = bytes.ToList();
+			var packet = bytes.ToList();
 			lock (sendQueue)
 			{
-				sendQueue.Enqueue(l);
+				sendQueue.Enqueue(packet);
 			}
 		}
 		
@@ -555,10 +555,10 @@ namespace OBDAFEN.SerialPort
 				WriteLog("NSDnvoDkvb3lnKjnnovDkvb3mloLDkvb3niYzDkneiuqECBCguoDkvb3kuDpieQ==");
 				return;
 			}
-			var l = new List<byte>(data);
+			var packet = new List<byte>(data);
 			lock (sendQueue)
 			{
-				sendQueue.Enqueue(l);
+				sendQueue.Enqueue(packet);
 			}
 		}
 		
